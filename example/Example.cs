@@ -40,11 +40,13 @@ public static class Example
         {
             Console.WriteLine("The treasure chest is off (showTreasureChestPSW=654321 turns it on).");
         }
+        Button tapButton = treatureBG.Find("CrazyClickBtn").GetComponent<Button>();
+        Image bar = treatureBG.Find("treatureLight").GetComponent<Image>();
         while (treatureBG.gameObject.activeSelf)
         {
-            treatureBG.Find("CrazyClickBtn").GetComponent<Button>().onClick.Invoke();
+            tapButton.onClick.Invoke();
             Host.RunFrame(FrameTime);
-            Console.WriteLine($"Tap: the bar is at {treatureBG.Find("treatureLight").GetComponent<Image>().fillAmount:0.00}");
+            Console.WriteLine($"Tap: the bar is at {bar.fillAmount:0.00}");
         }
         if (treatureOpenBG.gameObject.activeSelf)
         {
@@ -74,7 +76,7 @@ public static class Example
     }
 
     // The splash scene's object: its inspector fields are set before Awake, as a scene file does.
-    public static FlashControl StartSplash(params string[] fields)
+    public static void StartSplash(params string[] fields)
     {
         var splash = new GameObject("Splash");
         splash.SetActive(false);
@@ -87,7 +89,6 @@ public static class Example
             info.SetValue(flashControl, Convert.ChangeType(pair[1], info.FieldType, CultureInfo.InvariantCulture));
         }
         splash.SetActive(true);
-        return flashControl;
     }
 
     // The chest object with the children that TreasureChestManager looks up; its BG starts hidden.
