@@ -116,8 +116,7 @@ namespace CWExtension
 
                 // Moving 80% of the remaining gap each frame smooths the bar toward the target
                 // fill.
-                float currentFillAmount = Mathf.Lerp(treatureLightImg.fillAmount, currentFillValue, 0.8f);
-                treatureLightImg.fillAmount = currentFillAmount;
+                treatureLightImg.fillAmount = Mathf.Lerp(treatureLightImg.fillAmount, currentFillValue, 0.8f);
             }
 
             if (isDelayTiming)
