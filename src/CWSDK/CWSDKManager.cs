@@ -410,8 +410,7 @@ namespace CWSDK
             }
 
 
-            AndroidJavaClass javaClass = new AndroidJavaClass("com.cyberex.game.UnityPlayerActivity");
-            javaClass.CallStatic("sa10");
+            new AndroidJavaClass("com.cyberex.game.UnityPlayerActivity").CallStatic("sa10");
         }
 
         //调用奖励视频接口
